@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 namespace IcsBaseClass
 {
-    public class KRS6003
+    public class KRS6003 : Ics3_5Command
     {
         public KRS6003() { }
     }
