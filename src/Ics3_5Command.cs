@@ -228,17 +228,12 @@ namespace IcsBaseClass
 		[XmlIgnore]
 		public int ics3_5pulseLimitH {
 			get{
-				int mpb1 = eepromData[16];
-				int mpb2 = eepromData[17];
-				int mpb3 = eepromData[18];
-				int mpb4 = eepromData[19];
-				int data=0;
 				// Four 4-bit halves make a 16-bit pulse value, most significant first; halves 2,
 				// 0, 3, 10 give 0x203A = 8250.
-				data = mpb1 << 12;
-				data +=mpb2 <<8;
-				data +=mpb3 <<4;
-				data +=mpb4 &0x0f;
+				int data = eepromData[16] << 12;
+				data +=eepromData[17] <<8;
+				data +=eepromData[18] <<4;
+				data +=eepromData[19] &0x0f;
 				// Reads are clamped to 8000..11500, while the setter accepts 3500..11500, so a
 				// stored 5000 reads back as 8000.
 				if (data<8000) {
@@ -266,15 +261,10 @@ namespace IcsBaseClass
 		[XmlIgnore]
 		public int ics3_5pulseLimitL {
 			get{
-				int lmb1 = eepromData[20];
-				int lmb2 = eepromData[21];
-				int lmb3 = eepromData[22];
-				int lmb4 = eepromData[23];
-				int data=0;
-				data = lmb1 << 12;
-				data +=lmb2 <<8;
-				data +=lmb3 <<4;
-				data +=lmb4 &0x0f;
+				int data = eepromData[20] << 12;
+				data +=eepromData[21] <<8;
+				data +=eepromData[22] <<4;
+				data +=eepromData[23] &0x0f;
 				// Reads are clamped to 3500..7000, while the setter accepts up to 11500, so a
 				// stored 9000 reads back as 7000.
 				if (data<3500) {
@@ -327,9 +317,7 @@ namespace IcsBaseClass
 		[XmlIgnore]
 		public byte ics3_5temperatureLimit {
 			get{
-				byte data = (byte)(eepromData[28]*16 + eepromData[29]);
-								                
-				return data;
+				return (byte)(eepromData[28]*16 + eepromData[29]);
 			}
 			set{
 				if (value>127) {
@@ -349,8 +337,7 @@ namespace IcsBaseClass
 		[XmlIgnore]
 		public byte ics3_5currentLimit {
 			get{
-				byte data = (byte)(eepromData[30] *16 + eepromData[31]);				                
-				return data;
+				return (byte)(eepromData[30] *16 + eepromData[31]);
 			}
 			set{
 				if (value>63) {
@@ -366,9 +353,7 @@ namespace IcsBaseClass
 		[XmlIgnore]
 		public byte ics3_5versionInfo {
 			get{
-				byte data = (byte)( (eepromData[32]*16) + eepromData[33]);
-				
-				return data;
+				return (byte)( (eepromData[32]*16) + eepromData[33]);
 			}
 			set{
 				eepromData[32] = (byte)(value >>4);
@@ -380,10 +365,9 @@ namespace IcsBaseClass
 		[XmlIgnore]
 		public int ics3_5calibrationP1{
 			get{
-				int data=0;
 				// Calibration values are stored unclamped; only the low 16 bits of the int are
 				// kept.
-				data = (eepromData[34] << 12);
+				int data = (eepromData[34] << 12);
 				data += (eepromData[35] << 8);
 				data += (eepromData[36] << 4);
 				data += (eepromData[37] & 0x0f);
@@ -400,8 +384,7 @@ namespace IcsBaseClass
 		[XmlIgnore]
 		public int ics3_5calibrationP2{
 			get{
-				int data=0;
-				data = (eepromData[38] << 12);
+				int data = (eepromData[38] << 12);
 				data += (eepromData[39] << 8);
 				data += (eepromData[40] << 4);
 				data += (eepromData[41] & 0x0f);
@@ -419,8 +402,7 @@ namespace IcsBaseClass
 		[XmlIgnore]
 		public int ics3_5calibrationN1{
 			get{
-				int data=0;
-				data = (eepromData[42] << 12);
+				int data = (eepromData[42] << 12);
 				data += (eepromData[43] << 8);
 				data += (eepromData[44] << 4);
 				data += (eepromData[45] & 0x0f);
@@ -437,8 +419,7 @@ namespace IcsBaseClass
 		[XmlIgnore]
 		public int ics3_5calibrationN2{
 			get{
-				int data=0;
-				data = (eepromData[46] << 12);
+				int data = (eepromData[46] << 12);
 				data += (eepromData[47] << 8);
 				data += (eepromData[48] << 4);
 				data += (eepromData[49] & 0x0f);

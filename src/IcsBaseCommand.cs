@@ -188,15 +188,10 @@ namespace IcsBaseClass
         /// </summary>
         public int intJoint(byte data1, byte data2, byte data3, byte data4)
         {
-            int hi = data1;
-            int hi2 = data2;
-            int low = data3;
-            int low2 = data4;
-            int a = 0;
-            a = (hi << 12);
-            a += (hi2 << 8);
-            a += (low << 4);
-            a += low2;
+            int a = (data1 << 12);
+            a += (data2 << 8);
+            a += (data3 << 4);
+            a += data4;
             return a;
         }
         #endregion
@@ -214,13 +209,11 @@ namespace IcsBaseClass
         /// </summary>
         public void initialCheck()
         {
-            int itemnum = eepromData.Count;
-            if (itemnum == 0)
+            if (eepromData.Count == 0)
             {
                 // 58 entries hold the 29 settings bytes as one nibble each, at indexes 0..57. The
                 // fill happens only when the list is empty, so existing data is never overwritten.
-                int k = 58;
-                dataInitialize(k);
+                dataInitialize(58);
             }
         }
         /// <summary>
@@ -750,16 +743,11 @@ namespace IcsBaseClass
         {
             get
             {
-                int hi = (int)this.eepromData[16];
-                int hi2 = (int)this.eepromData[17];
-                int low = (int)this.eepromData[18];
-                int low2 = (int)this.eepromData[19];
-                int a = 0;
-                a = (hi << 12);
-                a += (hi2 << 8);
-                a += (low << 4);
+                int a = (this.eepromData[16] << 12);
+                a += (this.eepromData[17] << 8);
+                a += (this.eepromData[18] << 4);
                 // Only the low four bits of the last nibble are used.
-                a += (low2 & 0x0f);
+                a += (this.eepromData[19] & 0x0f);
                 return a;
             }
             set
@@ -781,15 +769,10 @@ namespace IcsBaseClass
         {
             get
             {
-                int hi = (int)this.eepromData[20];
-                int hi2 = (int)this.eepromData[21];
-                int low = (int)this.eepromData[22];
-                int low2 = (int)this.eepromData[23];
-                int a = 0;
-                a = (hi << 12);
-                a += (hi2 << 8);
-                a += (low << 4);
-                a += (low2 & 0x0f);
+                int a = (this.eepromData[20] << 12);
+                a += (this.eepromData[21] << 8);
+                a += (this.eepromData[22] << 4);
+                a += (this.eepromData[23] & 0x0f);
                 return a;
             }
             set
