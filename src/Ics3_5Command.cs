@@ -1,4 +1,3 @@
-using IcsBaseClass;
 using System.Xml.Serialization;
 
 namespace IcsBaseClass

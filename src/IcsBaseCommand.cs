@@ -754,8 +754,8 @@ namespace IcsBaseClass
             {
                 initialCheck();
 
-                // Uses the same 3500..11500 limits and nibble layout as the upper limit, at
-                // indexes 16..19.
+                // Uses the same 3500..11500 limits and nibble layout as ics2PulseLimitUpper,
+                // at indexes 16..19.
                 if (value < 3500) value = 3500;
                 else if (value > 11500) value = 11500;
                 this.eepromData[16] = (byte)((value >> 12) & 0x0f);
